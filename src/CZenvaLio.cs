@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+using System.Xml.Serialization;
+using Common.DeviceCallbacks;
+using Common.DeviceDetection;
+using Contract.Common;
+using Contract.Common.Internal;
+using ManagedCommonLib;
+using ValdeNia_Runtime;
+using _Module;
+using Contract.Audio.ApplicationStreamsLib;
+public unsafe partial class CZenvaLio : IDisposable
+{
+
+    // Fields
+
+    private IAudioApplicationStreamsCallback m_pIWsCb;
+
+    private CZenvaLio.tCbDelegate m_pCbManaged;
+
+
+    // Methods
+
+    private void DeInitialize()
+    {
+        Module1.Feature_DeInit();
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool DeviceAdded([In] Device pDevice)
+    {
+        // DeviceRemoved passes the handle with the same cast, so both refer to the device by one
+        // value.
+        return Module1.AudAppSt_AddDevice(pDevice.Product_ID, (ulong)pDevice.Handle);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool DeviceRemoved([In] Device pDevice)
+    {
+        return Module1.AudAppSt_RemoveDevice((ulong)pDevice.Handle);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public virtual bool Set(ApplicationStreams pItem)
+    {
+        List<ApplicationStream>.Enumerator enumerator = pItem.ApplicationStreamList.GetEnumerator();
+        while (enumerator.MoveNext())
+        {
+            SetApplicationStream(pItem.Device, enumerator.Current);
+        }
+        // Returns true even for an empty list, and whatever the individual stream calls do.
+        return true;
+    }
+
+    private void AudAppStreamCallbackFn(sDeviceInst* pDevInst, eFTCbEvent CbEvt, void* pData)
+    {
+        // Read the callback once into a local so the null check and the call use the same
+        // reference even if the field is changed meanwhile.
+        IAudioApplicationStreamsCallback callback = this.m_pIWsCb;
+        if ((callback != null) && (pDevInst != null))
+        {
+            // Only AudioAppStreamsChanged is passed on; every other event is ignored.
+            switch (CbEvt)
+            {
+                case eFTCbEvent.AudioAppStreamsChanged:
+                    callback.AudioApplicationStreamsChanged(pDevInst->DevID);
+                    break;
+            }
+        }
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        // With false, the native feature is left running.
+        if (disposing)
+        {
+            Module1.Feature_DeInit();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+
+    // Nested Types
+
+    private unsafe delegate void tCbDelegate(sDeviceInst* A_0, eFTCbEvent A_1, void* A_2);
+}
