@@ -6,8 +6,6 @@ using System.Security.Permissions;
 using System.Xml.Serialization;
 using Common.DeviceCallbacks;
 using Common.DeviceDetection;
-using Contract.Common;
-using Contract.Common.Internal;
 using ManagedCommonLib;
 using ValdeNia_Runtime;
 using _Module;
@@ -23,6 +21,13 @@ public unsafe partial class CZenvaLio : IDisposable
 
 
     // Methods
+
+    public CZenvaLio(IAudioApplicationStreamsCallback pIWsCb)
+    {
+        m_pIWsCb = pIWsCb;
+        m_pCbManaged = new CZenvaLio.tCbDelegate(AudAppStreamCallbackFn);
+        Module1.Feature_Init(Marshal.GetFunctionPointerForDelegate(m_pCbManaged));
+    }
 
     private void DeInitialize()
     {
@@ -53,6 +58,11 @@ public unsafe partial class CZenvaLio : IDisposable
         }
         // Returns true even for an empty list, and whatever the individual stream calls do.
         return true;
+    }
+
+    private void SetApplicationStream(Device pDevice, ApplicationStream pStream)
+    {
+        Module1.AudAppSt_SetStream((ulong)pDevice.Handle, pStream.Name, pStream.Volume);
     }
 
     private void AudAppStreamCallbackFn(sDeviceInst* pDevInst, eFTCbEvent CbEvt, void* pData)
