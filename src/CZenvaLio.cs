@@ -51,10 +51,9 @@ public unsafe partial class CZenvaLio : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual bool Set(ApplicationStreams pItem)
     {
-        List<ApplicationStream>.Enumerator enumerator = pItem.ApplicationStreamList.GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (ApplicationStream stream in pItem.ApplicationStreamList)
         {
-            SetApplicationStream(pItem.Device, enumerator.Current);
+            SetApplicationStream(pItem.Device, stream);
         }
         // Returns true even for an empty list, and whatever the individual stream calls do.
         return true;
