@@ -17,7 +17,7 @@ public unsafe partial class CZenvaLio : IDisposable
 
     private IAudioApplicationStreamsCallback m_pIWsCb;
 
-    private CZenvaLio.tCbDelegate m_pCbManaged;
+    private tCbDelegate m_pCbManaged;
 
 
     // Methods
@@ -25,7 +25,7 @@ public unsafe partial class CZenvaLio : IDisposable
     public CZenvaLio(IAudioApplicationStreamsCallback pIWsCb)
     {
         m_pIWsCb = pIWsCb;
-        m_pCbManaged = new CZenvaLio.tCbDelegate(AudAppStreamCallbackFn);
+        m_pCbManaged = new tCbDelegate(AudAppStreamCallbackFn);
         Module1.Feature_Init(Marshal.GetFunctionPointerForDelegate(m_pCbManaged));
     }
 
