@@ -99,5 +99,5 @@ public unsafe partial class CZenvaLio : IDisposable
 
     // Nested Types
 
-    private unsafe delegate void tCbDelegate(sDeviceInst* A_0, eFTCbEvent A_1, void* A_2);
+    private unsafe delegate void tCbDelegate(sDeviceInst* pDevInst, eFTCbEvent CbEvt, void* pData);
 }
